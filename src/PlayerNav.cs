@@ -83,11 +83,11 @@ public class PlayerNav : MonoBehaviour {
 					MoveForward = false;
 				}
 				if (Enemyskiiled % 3 == 0 && Enemyskiiled != 0 && MoveForward == false) {
-					// Picks 0 to 5, but "Point0" must exist in the scene for Find to succeed. A
+					// Picks one of Point1 to Point5. A
 					// repeat of the current point skips this frame and retries on a later frame.
-					k = UnityEngine.Random.Range (0, 6);
+					k = UnityEngine.Random.Range (1, 6);
 					if (m == k){
-						k = UnityEngine.Random.Range (0, 6);
+						k = UnityEngine.Random.Range (1, 6);
 					} else {
 
 						Point = GameObject.Find("Point" + k);
