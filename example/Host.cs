@@ -54,10 +54,12 @@ public class Host {
 			Frames (1);
 			break;
 		case "aim":
-			if (w.Length == 3 && int.TryParse (w [1], out n) && n >= 1 && n <= Enemies ().Count && Parts.ContainsKey (w [2])) {
-				target = Enemies () [n - 1].transform.Find (Parts [w [2]]);
-			} else if (w.Length == 2 && GameObject.Find (w [1]) != null) {
-				target = GameObject.Find (w [1]).transform;
+			List<AnimControll> enemies = Enemies ();
+			GameObject named = w.Length == 2 ? GameObject.Find (w [1]) : null;
+			if (w.Length == 3 && int.TryParse (w [1], out n) && n >= 1 && n <= enemies.Count && Parts.ContainsKey (w [2])) {
+				target = enemies [n - 1].transform.Find (Parts [w [2]]);
+			} else if (named != null) {
+				target = named.transform;
 			} else {
 				return "aim needs an enemy's number and head, spine, hand or leg, or the name of an object";
 			}

@@ -123,19 +123,11 @@ public class Level {
 
 		GameObject sawed = Make ("Sawed", start, player);
 		FireSawed fireSawed = sawed.AddComponent<FireSawed> ();
-		Clips (sawed, ("SawedFire", 0.5f), ("SawedReload", 2f));
-		fireSawed.fireposition = Muzzle (sawed);
-		fireSawed.smoke = Make ("SawedSmoke", start, sawed);
-		fireSawed.smoke.AddComponent<ParticleSystem> ();
-		fireSawed.particle = Shot (sawed);
+		fireSawed.particle = Spray (sawed, "SawedFire", "SawedReload", out fireSawed.fireposition, out fireSawed.smoke);
 
 		GameObject shotgun = Make ("Shotgun", start, player);
 		FireShotgun fireShotgun = shotgun.AddComponent<FireShotgun> ();
-		Clips (shotgun, ("ShotGun", 0.5f), ("ShotGunReload", 2f));
-		fireShotgun.fireposition = Muzzle (shotgun);
-		fireShotgun.smoke = Make ("ShotgunSmoke", start, shotgun);
-		fireShotgun.smoke.AddComponent<ParticleSystem> ();
-		fireShotgun.particle = Shot (shotgun);
+		fireShotgun.particle = Spray (shotgun, "ShotGun", "ShotGunReload", out fireShotgun.fireposition, out fireShotgun.smoke);
 		GameObject[] weapons = { revolver, gun, sawed, shotgun };
 		for (int w = 0; w < 4; w++) {
 			weapons [w].SetActive (Weapons [w] == weapon);
@@ -156,10 +148,15 @@ public class Level {
 		Make ("Reklam", start).AddComponent<ReklamLoad> ().moreVR = moreVR;
 	}
 
-	static ParticleSystem Shot (GameObject weapon) {
+	// The sawed-off and the shotgun: clips, sound, a muzzle, smoke and the particles that hit.
+	ParticleSystem Spray (GameObject weapon, string fire, string reload, out GameObject muzzle, out GameObject smoke) {
+		Clips (weapon, (fire, 0.5f), (reload, 2f));
+		weapon.AddComponent<AudioSource> ();
+		muzzle = Muzzle (weapon);
+		smoke = Make (weapon.name + "Smoke", weapon.transform.position, weapon);
+		smoke.AddComponent<ParticleSystem> ();
 		GameObject o = Make (weapon.name + "Particles", weapon.transform.position, weapon);
 		o.AddComponent<SawedFire> ();
-		weapon.AddComponent<AudioSource> ();
 		return o.AddComponent<ParticleSystem> ();
 	}
 }

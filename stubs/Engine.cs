@@ -43,8 +43,8 @@ namespace UnityEngine {
 
 		// The scene starts: Awake for every script of its active objects.
 		public static void Begin () {
-			foreach (MonoBehaviour s in Live ().SelectMany (o => o.components.OfType<MonoBehaviour> ()).ToList ()) {
-				Send (s, "Awake");
+			foreach (GameObject o in Live ()) {
+				SendAll (o, "Awake");
 			}
 		}
 
@@ -52,7 +52,7 @@ namespace UnityEngine {
 			if (level != null) {
 				return;
 			}
-			List<MonoBehaviour> scripts = Live ().SelectMany (o => o.components.OfType<MonoBehaviour> ()).ToList ();
+			MonoBehaviour[] scripts = Object.FindObjectsOfType<MonoBehaviour> ();
 			foreach (MonoBehaviour s in scripts) {
 				if (!s.started && Runs (s)) {
 					s.started = true;
@@ -116,9 +116,9 @@ namespace UnityEngine {
 			}
 		}
 
-		static void SendAll (GameObject o, string message, object arg) {
+		static void SendAll (GameObject o, string message, params object[] args) {
 			foreach (MonoBehaviour s in o.components.OfType<MonoBehaviour> ().ToList ()) {
-				Send (s, message, arg);
+				Send (s, message, args);
 			}
 		}
 
@@ -160,9 +160,7 @@ namespace UnityEngine {
 			copy.transform.position = position;
 			copy.transform.rotation = rotation;
 			foreach (GameObject o in Tree (copy).Where (o => o.activeInHierarchy)) {
-				foreach (MonoBehaviour s in o.components.OfType<MonoBehaviour> ()) {
-					Send (s, "Awake");
-				}
+				SendAll (o, "Awake");
 			}
 			return copy;
 		}
@@ -206,11 +204,10 @@ namespace UnityEngine {
 		// Triggers: pairs of spheres that touched somewhere along this frame's moves, so a fast
 		// body cannot pass through. Parts of one object (one root) never touch each other.
 		static void Collide () {
-			List<GameObject> live = Live ();
-			List<Collider> all = live.SelectMany (o => o.components.OfType<Collider> ()).ToList ();
+			Collider[] all = Object.FindObjectsOfType<Collider> ();
 			var now = new HashSet<(Collider, Collider)> ();
-			for (int i = 0; i < all.Count; i++) {
-				for (int j = i + 1; j < all.Count; j++) {
+			for (int i = 0; i < all.Length; i++) {
+				for (int j = i + 1; j < all.Length; j++) {
 					Collider a = all [i], b = all [j];
 					if ((a.isTrigger || b.isTrigger) && a.transform.root != b.transform.root && Touch (a, b)) {
 						now.Add ((a, b));
@@ -226,7 +223,7 @@ namespace UnityEngine {
 				c.last = c.transform.position;
 			}
 			// Particles go along the system's forward and hit each solid collider on that line.
-			foreach (ParticleSystem p in live.SelectMany (o => o.components.OfType<ParticleSystem> ()).Where (p => p.fired).ToList ()) {
+			foreach (ParticleSystem p in Object.FindObjectsOfType<ParticleSystem> ().Where (p => p.fired)) {
 				p.fired = false;
 				Vector3 from = p.transform.position, dir = p.transform.forward;
 				foreach (Collider c in all.Where (c => !c.isTrigger && c.transform.root != p.transform.root).OrderBy (c => Vector3.Dot (c.transform.position - from, dir))) {
