@@ -15,12 +15,13 @@ public class ColliderPosition : MonoBehaviour {
 
 
 	/// <summary>
-	/// Any object tagged "Bullet" entering this trigger plays "UseWeapon" and then disables the
-	/// Animation component, which freezes it in that pose.
+	/// Any object tagged "Bullet" entering this trigger plays "UseWeapon", samples its pose and then
+	/// disables the Animation component, which freezes it in that pose.
 	/// </summary>
 	void OnTriggerEnter (Collider other) {
 		if (other.gameObject.tag == "Bullet") {
 			animation1.GetComponent<Animation> ().CrossFade ("UseWeapon", 0f);
+			animation1.GetComponent<Animation> ().Sample ();
 			animation1.GetComponent<Animation> ().enabled = false;
 		}
 

@@ -95,8 +95,6 @@ public class PlayerNav : MonoBehaviour {
 						LastKilles = Enemyskiiled;
 						MoveForward = true;
 						m = k;
-						// Stage also rises in OnTriggerEnter at Point1, so a visit there counts
-						// twice toward FinishCount.
 						Stage+= 1;
 
 
@@ -114,7 +112,6 @@ public class PlayerNav : MonoBehaviour {
 		// through other points does nothing.
 		if (other.gameObject.tag == "Point1" && Point.tag == "Point1") {
 			
-				Stage += 1;
                 for (i = 0; i < 3; i++)
                 {
                     // spawnpoints is read three per point: Point1 uses 0-2, Point2 3-5, up to

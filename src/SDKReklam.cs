@@ -47,10 +47,13 @@ public static class SDKReklam
             Debug.Log("ad is not ready ");
             ImmersvSDK.Ads.LoadAd(PLACEMENT_ID);
         }
-        // Adds one more reload handler on each call; after n calls, one completed ad triggers n
-        // loads.
-        ImmersvSDK.Ads.OnAdComplete += (AdViewResult result) => {
-            ImmersvSDK.Ads.LoadAd(PLACEMENT_ID);
-        };
+        // One reload handler, however often ShowAd runs.
+        ImmersvSDK.Ads.OnAdComplete -= ReloadAd;
+        ImmersvSDK.Ads.OnAdComplete += ReloadAd;
+    }
+
+    static void ReloadAd(AdViewResult result)
+    {
+        ImmersvSDK.Ads.LoadAd(PLACEMENT_ID);
     }
 }

@@ -274,6 +274,10 @@ namespace UnityEngine {
 			Play (animation);
 		}
 
+		// No poses here: sampling the current state changes nothing that can be seen.
+		public void Sample () {
+		}
+
 		public bool IsPlaying (string name) {
 			return playing == name && clock < clips [name];
 		}
