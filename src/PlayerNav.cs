@@ -45,8 +45,8 @@ public class PlayerNav : MonoBehaviour {
 		Debug.Log (Stage);
 		Enemyskiiled = 0;
 		damaged = false;
-		// -1 is SleepTimeout.NeverSleep, so the screen stays on during headset play.
-		Screen.sleepTimeout = -1;
+		// The screen stays on during headset play.
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		PlayerPath = GetComponent<NavMeshAgent> ();
 		Point = point1;
 		PlayerPath.destination = point1.transform.position;

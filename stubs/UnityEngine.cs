@@ -354,6 +354,10 @@ namespace UnityEngine {
 		public static int sleepTimeout;
 	}
 
+	public static class SleepTimeout {
+		public const int NeverSleep = -1;
+	}
+
 	public enum NetworkReachability {
 		NotReachable,
 		ReachableViaLocalAreaNetwork,
