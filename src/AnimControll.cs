@@ -24,14 +24,14 @@ public class AnimControll : MonoBehaviour {
 	private bool killed = false;
 	private bool EnemyKill = false;
 	private Transform Playertransform = null;
-	private int k = 0;
+	private int walkDelay = 0;
 	private bool Startwalk = false;
 	private bool Startshoot = false;
 	public GameObject partfire = null;
 	public int enemyHP = 100;
 	private bool reachpoint = false;
-	private int PlayerDamage;
-	private float i = 0;
+	private int damageRoll;
+	private float hitRoll = 0;
 	/// <summary>
 	/// Static, so it is shared by all enemies and survives scene reloads; it is reset to 100 only
 	/// on Escape or on reaching the last point.
@@ -50,7 +50,7 @@ public class AnimControll : MonoBehaviour {
 		Playertransform = Player.GetComponent<Transform> ();
 		// Walk delay in whole seconds, 0 to 7, so the enemies of one wave start moving at
 		// staggered times.
-		k = Random.Range(0,8);
+		walkDelay = Random.Range(0,8);
 		StartCoroutine (waittowalk ());
 		reachpoint = false;
 		Startwalk = false;
@@ -134,7 +134,7 @@ public class AnimControll : MonoBehaviour {
 		Startshoot = false;
 	}
 	private IEnumerator waittowalk () {
-		yield return new WaitForSeconds (k);
+		yield return new WaitForSeconds (walkDelay);
 		Startwalk = true;
 	}
 
@@ -146,11 +146,11 @@ public class AnimControll : MonoBehaviour {
 
 
 	/// <summary>
-	/// Subtracts i from enemyHP. Death logic runs only once: later hits lower HP further but never
+	/// Subtracts damage from enemyHP. Death logic runs only once: later hits lower HP further but never
 	/// count a second kill.
 	/// </summary>
-	public void kill (int i) {
-		enemyHP = enemyHP - i;
+	public void kill (int damage) {
+		enemyHP = enemyHP - damage;
 		if (enemyHP <= 0 && killed == false) {
 			EnemyAnim.Play ("Die");
 			EnemyKill = true;
@@ -173,13 +173,13 @@ public class AnimControll : MonoBehaviour {
 			if (!EnemyKill) {
 			EnemyFirebool = false;
 				yield return new WaitForSeconds (1);
-				i = Random.Range (0f, 1f);
+				hitRoll = Random.Range (0f, 1f);
 
-				if (i <= 0.3f) {
+				if (hitRoll <= 0.3f) {
 					
 					PlayerNav.damaged = true;
-					PlayerDamage = Random.Range (0, 7);
-					switch (PlayerDamage) {
+					damageRoll = Random.Range (0, 7);
+					switch (damageRoll) {
 					case 0:
 						PlayerHP -= 5;
 						break;

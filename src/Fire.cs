@@ -10,7 +10,7 @@ public class Fire : MonoBehaviour {
 	public GameObject shootfire;
 	public GameObject bullet;
 	public GameObject bulspawnpoint;
-	private int i = 0;
+	private int shots = 0;
 	private Animator revolveranim;
 	private AudioSource revolveraudio;
 	private bool reload = true;
@@ -26,13 +26,13 @@ public class Fire : MonoBehaviour {
 	private IEnumerator WaitToFire () {
 		yield return new WaitForSeconds (0.2f);
 		Instantiate (bullet, bulspawnpoint.transform.position, bulspawnpoint.transform.rotation);
-		i = i + 1;
+		shots = shots + 1;
 	}
 	// Update is called once per frame
 	void Update () {
-		// i is incremented only when WaitToFire finishes, so the limit of 6 is checked against
+		// shots is incremented only when WaitToFire finishes, so the limit of 6 is checked against
 		// shots already spawned.
-		if (i < 6) {
+		if (shots < 6) {
 			if (GvrViewer.Instance.Triggered || Input.GetButtonDown("Fire1")) {
 				if (!revolveranim.GetCurrentAnimatorStateInfo(0).IsName("Fire")) {
 
@@ -51,7 +51,7 @@ public class Fire : MonoBehaviour {
 				reload = false;
 			}
 			if (revolveranim.GetCurrentAnimatorStateInfo (0).IsName ("Idle")) {
-				i = 0;
+				shots = 0;
 				reload = true;
 			}
 		}

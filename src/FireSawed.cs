@@ -12,7 +12,7 @@ public class FireSawed : MonoBehaviour {
 	public GameObject fireposition;
 	public ParticleSystem particle;
 	private Animation Sawedanim;
-	private int k = 0;
+	private int shots = 0;
 	private bool reload = true;
 
 	// Use this for initialization
@@ -22,8 +22,8 @@ public class FireSawed : MonoBehaviour {
 
 	// Update is called once per frame
 	void Update () {
-		Debug.Log (k);
-		if (k < 2) {
+		Debug.Log (shots);
+		if (shots < 2) {
 			if (GvrViewer.Instance.Triggered || Input.GetButtonDown ("Fire1")) {
 				if (!Sawedanim.IsPlaying ("SawedFire")) {
 					// Plays the default clip, which must be "SawedFire" for the IsPlaying check
@@ -34,7 +34,7 @@ public class FireSawed : MonoBehaviour {
 					this.GetComponent<AudioSource> ().Play ();
 					particle.transform.position = fireposition.transform.position;
 					particle.transform.rotation = fireposition.transform.rotation;
-					k = k + 1;
+					shots = shots + 1;
 				}
 			}
 		} else {
@@ -45,7 +45,7 @@ public class FireSawed : MonoBehaviour {
 			// Runs in the same frame as the Play above, so it depends on IsPlaying already being
 			// true right after Play.
 			if (!Sawedanim.IsPlaying ("SawedReload")) {
-				k = 0;
+				shots = 0;
 				reload = true;
 			}
 		}

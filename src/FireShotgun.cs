@@ -12,7 +12,7 @@ public class FireShotgun : MonoBehaviour {
 	public GameObject fireposition;
 	public ParticleSystem particle;
 	private Animation ShotGunanim;
-	private int k = 0;
+	private int shots = 0;
 	private bool reload = true;
 
 	// Use this for initialization
@@ -22,8 +22,8 @@ public class FireShotgun : MonoBehaviour {
 
 	// Update is called once per frame
 	void Update () {
-		Debug.Log (k);
-		if (k < 5) {
+		Debug.Log (shots);
+		if (shots < 5) {
 			if (GvrViewer.Instance.Triggered || Input.GetButtonDown ("Fire1")) {
 				if (!ShotGunanim.IsPlaying ("ShotGun")) {
 
@@ -34,7 +34,7 @@ public class FireShotgun : MonoBehaviour {
 					this.GetComponent<AudioSource> ().Play ();
 					particle.transform.position = fireposition.transform.position;
 					particle.transform.rotation = fireposition.transform.rotation;
-					k = k + 1;
+					shots = shots + 1;
 				}
 			}
 		} else {
@@ -47,7 +47,7 @@ public class FireShotgun : MonoBehaviour {
 			// Reload is treated as finished as soon as the clip stops playing, which sets the
 			// count back to 0.
 			if (!ShotGunanim.IsPlaying ("ShotGunReload")) {
-				k = 0;
+				shots = 0;
 				reload = true;
 			}
 		}

@@ -22,7 +22,7 @@ public class PlayerNav : MonoBehaviour {
 	private NavMeshAgent PlayerPath = null;
 	private AnimControll leftright = null;
 	public static bool damaged = false;
-	private int k = 0;
+	private int nextPoint = 0;
 	private int FinishCount;
 	private int Stage = 0;
 	private bool MoveForward;
@@ -37,7 +37,7 @@ public class PlayerNav : MonoBehaviour {
 
 	GameObject enemyspawned = null;
 
-	private int m = 1;
+	private int lastPoint = 1;
 	void Start () {
 		// Int Range excludes the upper bound, so 7 to 12 stages before the final point.
 		FinishCount = UnityEngine.Random.Range (7, 13);
@@ -85,16 +85,16 @@ public class PlayerNav : MonoBehaviour {
 				if (Enemyskiiled % 3 == 0 && Enemyskiiled != 0 && MoveForward == false) {
 					// Picks one of Point1 to Point5. A
 					// repeat of the current point skips this frame and retries on a later frame.
-					k = UnityEngine.Random.Range (1, 6);
-					if (m == k){
-						k = UnityEngine.Random.Range (1, 6);
+					nextPoint = UnityEngine.Random.Range (1, 6);
+					if (lastPoint == nextPoint){
+						nextPoint = UnityEngine.Random.Range (1, 6);
 					} else {
 
-						Point = GameObject.Find("Point" + k);
+						Point = GameObject.Find("Point" + nextPoint);
 						PlayerPath.destination = Point.transform.position;
 						LastKilles = Enemyskiiled;
 						MoveForward = true;
-						m = k;
+						lastPoint = nextPoint;
 						Stage+= 1;
 
 
