@@ -7,7 +7,6 @@ using System.Collections;
 public class GunFire : MonoBehaviour {
 	public GameObject gunbullet;
 	public GameObject bulletpos;
-	private int i = 0;
 	private Animation GunAnim;
 	private AudioSource GunAudio;
 	private bool reload;

@@ -28,7 +28,7 @@ public static class Reklam_Show
             
             if (Immersv.ImmersvSDK.Ads.IsAdReady) {
                 SDKReklam.ShowAd();
-                UnityEngine.Debug.Log("show");
+                Debug.Log("show");
             }
         }
     }
