@@ -173,11 +173,11 @@ namespace UnityEngine {
 			c.transform.parent = parent;
 			map [o] = c;
 			map [o.transform] = c.transform;
-			foreach (Component k in o.components.Skip (1)) {
-				Component n = k.Copy ();
-				n.gameObject = c;
-				c.components.Add (n);
-				map [k] = n;
+			foreach (Component part in o.components.Skip (1)) {
+				Component clone = part.Copy ();
+				clone.gameObject = c;
+				c.components.Add (clone);
+				map [part] = clone;
 			}
 			foreach (Transform t in o.transform.children) {
 				Copy (t.gameObject, c.transform, map);
